@@ -11,18 +11,12 @@ namespace SelraNia.Web.Views.Rich {
     using DevExpress.Web.ASPxTreeList;
     using DevExpress.Web.ASPxSplitter;
     using DevExpress.Web.ASPxPopupControl;
-    using SelraNia.Common.Resources;
-    using SelraNia.Common.Configuration.BusinessRules;
     using SelraNia.Common.DataAccess;
-    using SelraNia.Common.Helper;
-    using SelraNia.Shared.Web.Common;
-    using SelraNia.Common.Configuration;
     using SelraNia.Web.Views.Presenters;
     using SelraNia.Common.Types;
     using SelraNia.Common.Session;
     using SelraNia.Web.Views.Rich.Code;
     using SelraNia.Web.Views.Common.Interfaces;
-    using Server.Data.Dashboard.BusinessLogic;
 
     #endregion
 

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="SelraNia.Web.Views.Rich.LocalWebService.Services" %>
