@@ -84,9 +84,11 @@ case "${1:-}" in
         install_missing; start_database; start_site
         echo "Serving http://127.0.0.1:$PORT/ (./site.sh stop to stop it)";;
     test)
-        install_missing; start_database; start_site
+        install_missing; start_database
+        dotnet build tests/SelraNia.Web.Views.Rich.Tests.csproj -nologo -v q
+        start_site
         status=0
-        SITE_URL="http://127.0.0.1:$PORT/" dotnet test tests/SelraNia.Web.Views.Rich.Tests.csproj -nologo || status=$?
+        SITE_URL="http://127.0.0.1:$PORT/" dotnet test tests/SelraNia.Web.Views.Rich.Tests.csproj --no-build -nologo || status=$?
         stop_site
         if [ -f "$RUN/started-postgresql" ]; then
             pg_ctlcluster "$(ls /etc/postgresql | sort -n | tail -1)" main stop

@@ -90,7 +90,7 @@ namespace SelraNia.Web.Views.Rich.LocalWebService {
                 if (retHTML.IndexOf("target=", intpos, intend - intpos, StringComparison.InvariantCultureIgnoreCase) == -1)
                     retHTML = retHTML.Insert(intpos+3, "target=\"_blank\"");
                 // Next link
-                intpos = retHTML.IndexOf("<a ", intend + 15, StringComparison.InvariantCultureIgnoreCase);
+                intpos = retHTML.IndexOf("<a ", retHTML.IndexOf(">", intpos), StringComparison.InvariantCultureIgnoreCase);
             }
 
             return retHTML;
