@@ -44,12 +44,17 @@ namespace SelraNia.Web.Views.Rich.Tests {
         }
 
         [Fact]
-        public void SubItemView_ListsTheSameItemsFlatInFlatMode() {
+        public void SubItemView_FollowsFlatAndCompactModes() {
             string html = Get("SubItemView.aspx?DocID=1&UserID=1&flat=1");
 
             Assert.Equal(new[] { "2@0", "3@0", "4@0" }, Nodes(html));
             Assert.Contains("<a id=\"hlSwitchToHierarchy\" href=\"SubItemView.aspx?DocID=1&amp;UserID=1&amp;flat=0\">Hierarchy</a>", html);
             Assert.DoesNotContain("hlSwitchToFlat", html);
+
+            string compact = Get("SubItemView.aspx?DocID=1&UserID=1&compact=1");
+            Assert.Equal(new[] { " ", "Subject", "Status" }, Site.Headers(compact));
+            Assert.Contains("<div id=\"divHeader\" style=\"visibility: hidden; display: none;\">", compact);
+            Assert.Contains("SetResolution('treeListSubItems',true);", compact);
         }
 
         [Fact]

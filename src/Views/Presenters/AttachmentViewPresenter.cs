@@ -38,16 +38,9 @@ namespace SelraNia.Web.Views.Presenters {
         /// </summary>
         public void Load() {
             DataTable table = DocumentData.GetAttachments(_view.DocID);
-            table.TableName = TableName;
-            table.PrimaryKey = new[] { table.Columns[KeyFieldName] };
             foreach (AttachmentColumnTypeEnum column in CaptionedColumns)
                 table.Columns[column.ToString()].Caption = Resources.Resources.ResourceManager.GetString("Attachment" + column);
-
-            DataSet dataSet = new DataSet();
-            dataSet.Tables.Add(table);
-            _view.DataSource = dataSet;
-            _view.DataMember = TableName;
-            _view.KeyFieldName = KeyFieldName;
+            SetDataSource(_view, table, TableName, KeyFieldName);
             ApplyViewMode();
             _view.BindDataToView();
         }

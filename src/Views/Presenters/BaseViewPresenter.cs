@@ -1,6 +1,8 @@
 namespace SelraNia.Web.Views.Presenters {
     #region Using Directives
 
+    using System.Data;
+
     using SelraNia.Web.Views.Common.Interfaces;
 
     #endregion
@@ -23,6 +25,19 @@ namespace SelraNia.Web.Views.Presenters {
                 _view.PrepareViewForCompactMode();
             else
                 _view.PrepareViewForFullMode();
+        }
+
+        /// <summary>
+        /// Hands a table to a view, in a data set, with its key column as the primary key.
+        /// </summary>
+        protected static void SetDataSource(IDataBoundView view, DataTable table, string tableName, string keyFieldName) {
+            table.TableName = tableName;
+            table.PrimaryKey = new[] { table.Columns[keyFieldName] };
+            DataSet dataSet = new DataSet();
+            dataSet.Tables.Add(table);
+            view.DataSource = dataSet;
+            view.DataMember = tableName;
+            view.KeyFieldName = keyFieldName;
         }
     }
 }

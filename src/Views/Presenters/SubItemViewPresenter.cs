@@ -50,14 +50,7 @@ namespace SelraNia.Web.Views.Presenters {
             DataTable table = DocumentData.GetSubItems(_view.DocID, customFields);
             for (int i = 0; i < customFields.Count; i++)
                 table.Columns["field" + i].ColumnName = ColumnTypeEnum.CustomExpression + customFields[i];
-            table.TableName = TableName;
-            table.PrimaryKey = new[] { table.Columns[KeyFieldName] };
-
-            DataSet dataSet = new DataSet();
-            dataSet.Tables.Add(table);
-            _view.DataSource = dataSet;
-            _view.DataMember = TableName;
-            _view.KeyFieldName = KeyFieldName;
+            SetDataSource(_view, table, TableName, KeyFieldName);
             _view.ParentFieldName = flatMode ? null : ParentFieldName;
             // Compact mode keeps the text and the status alone
             _view.HiddenColumns = _view.CompactMode
