@@ -110,8 +110,7 @@ namespace SelraNia.Web.Views.Rich.Code {
                 DataCellTemplate = new DocTypeIconColumnTemplate(dataSource)
             });
             foreach (SelectedField field in LoadSelectedColumns()) {
-                TreeListDataColumn column = new TreeListDataColumn(field.FieldColumn == ColumnTypeEnum.CustomExpression
-                    ? field.FieldColumn + field.FieldName : field.FieldColumn.ToString(), field.FieldName);
+                TreeListDataColumn column = new TreeListDataColumn(field.ColumnName, field.FieldName);
                 if (field.FieldColumn == ColumnTypeEnum.Text)
                     column.DataCellTemplate = new LinkTemplate(Presenter, dataSource);
                 else if (field.FieldColumn == ColumnTypeEnum.Status)

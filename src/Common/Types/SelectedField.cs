@@ -18,5 +18,12 @@ namespace SelraNia.Common.Types {
         public ColumnTypeEnum FieldColumn { get; set; }
 
         public string FieldName { get; set; }
+
+        /// <summary>
+        /// The name of the field's column in the sub items table: CustomExpression + the name for a custom expression.
+        /// </summary>
+        public string ColumnName {
+            get { return FieldColumn == ColumnTypeEnum.CustomExpression ? FieldColumn + FieldName : FieldColumn.ToString(); }
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace SelraNia.Web.Views.Presenters {
             // Compact mode keeps the text and the status alone
             _view.HiddenColumns = _view.CompactMode
                 ? fields.Where(f => f.FieldColumn != ColumnTypeEnum.Text && f.FieldColumn != ColumnTypeEnum.Status)
-                    .Select(f => f.FieldColumn == ColumnTypeEnum.CustomExpression ? f.FieldColumn + f.FieldName : f.FieldColumn.ToString()).ToList()
+                    .Select(f => f.ColumnName).ToList()
                 : new List<string>();
             _view.ColumnWidths = new List<ColumnWidth> { new ColumnWidth(ColumnTypeEnum.Text.ToString(), Unit.Percentage(40)) };
             _view.BindDataToView();
