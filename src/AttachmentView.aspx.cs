@@ -216,7 +216,7 @@ namespace SelraNia.Web.Views.Rich
 
 			if (e.CellValue.GetType() == typeof(string))
 			{
-				e.Cell.Text = e.CellValue.ToString().Trim().Replace("\r\n", "<br/>");
+				e.Cell.Text = Server.HtmlEncode(e.CellValue.ToString().Trim()).Replace("\r\n", "<br/>");
 				if (e.Cell.Text == string.Empty)
 				{
 					e.Cell.Text = "&nbsp;";

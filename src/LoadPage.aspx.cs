@@ -1,4 +1,6 @@
 using System;
+using System.Web;
+using System.Web.Security;
 using SelraNia.Web.Common;
 
 namespace SelraNia.Web.Views.Rich
@@ -10,6 +12,13 @@ namespace SelraNia.Web.Views.Rich
 			string url = Request.QueryString["url"];
 			if(!string.IsNullOrEmpty(url))
 			{
+				// Server.Execute skips the URL authorization of the page it runs
+				if (!UrlAuthorizationModule.CheckUrlAccessForPrincipal(VirtualPathUtility.Combine(Request.FilePath, url.Split('?')[0]), User, Request.HttpMethod))
+				{
+					Response.StatusCode = 401;
+					Response.End();
+				}
+
 				System.IO.TextWriter writer = new System.IO.StringWriter();
 
 				Server.Execute(url,writer);

@@ -14,7 +14,7 @@ namespace SelraNia.Web.Views.Rich
         {
 			if (!Page.IsPostBack)
 			{
-                if (HttpContext.Current.Response.Filter != null)
+                if (HttpContext.Current.Response.Filter != null && (Request.Headers["Accept-Encoding"] ?? string.Empty).Contains("gzip"))
                 {
                     HttpContext.Current.Response.Filter = new GZipStream(HttpContext.Current.Response.Filter, CompressionMode.Compress);
                     HttpContext.Current.Response.AddHeader("Content-Encoding", "GZIP");

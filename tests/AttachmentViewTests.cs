@@ -14,6 +14,7 @@ namespace SelraNia.Web.Views.Rich.Tests {
 
             Assert.Equal(new[] { " ", "Column", "Note", "File name", "Type", "File name" }, Site.Headers(html));
             Assert.Contains("<td style=\"width:15%;\">Report</td><td align=\"left\" style=\"width:20%;\">Final version</td>", html);
+            Assert.Contains("<td align=\"left\" style=\"width:20%;\">Guidelines &lt;draft&gt; &amp; notes</td>", html);
             Assert.Contains("<img src=\"images/FileTypes/pdf.png\" />", html);
             Assert.Contains("<img src=\"images/FileTypes/unknown.png\" />", html);
             // A file opens the attachment page, a link its own address, completed with http://

@@ -51,6 +51,8 @@ namespace SelraNia.Web.Views.Rich.Tests {
 
             Assert.Matches("^<a href=\"../Web/ViewItem.aspx\\?RedirectUrl=back.aspx&D=4&CS=[0-9A-F]{32}\" target=\"_top\">A</a>" +
                            "<a target=\"_blank\"href=\"x\">B</a>$", html);
+            Assert.Matches("^<a href=\"../Web/ViewItem.aspx\\?RedirectUrl=List.aspx%3fq%3d%22a%22%26p%3d2&D=4&CS=[0-9A-F]{32}\" target=\"_top\">A</a>$",
+                new Services().FixDocPreview("<a href=\"selrania://1/4\">A</a>", "List.aspx?q=\"a\"&p=2"));
         }
 
         private static string ItemPreview(long itemID, long lastActivityID) {
@@ -79,8 +81,9 @@ namespace SelraNia.Web.Views.Rich.Tests {
 
         [Fact]
         public void ItemPreview_AnswersTheErrorOfAMissingOrBadArgumentOrUnknownItem() {
-            Assert.Equal("Argument 'UserID' isn't provided.", new Site().Get("ItemPreview.ashx?ItemID=2"));
-            Assert.Equal("Value 'x' is invalid for argument 'ItemID'.", new Site().Get("ItemPreview.ashx?UserID=1&ItemID=x"));
+            Assert.Equal("Argument &#39;UserID&#39; isn&#39;t provided.", new Site().Get("ItemPreview.ashx?ItemID=2"));
+            Assert.Equal("Value &#39;x&#39; is invalid for argument &#39;ItemID&#39;.", new Site().Get("ItemPreview.ashx?UserID=1&ItemID=x"));
+            Assert.Equal("Value &#39;1&amp;2&#39; is invalid for argument &#39;ItemID&#39;.", new Site().Get("ItemPreview.ashx?UserID=1&ItemID=1%262"));
             Assert.Equal("Error while trying to create a preview for item #99.", ItemPreview(99, 1));
             Assert.Contains("ERROR Failed to build preview for URL '/ItemPreview.ashx?UserID=1&ItemID=x'.", Site.Log());
         }

@@ -25,6 +25,7 @@ namespace SelraNia.Web.Views.Rich.Tests {
         public Site(string language = "en-US") {
             _client = new HttpClient(new HttpClientHandler { CookieContainer = _cookies, AllowAutoRedirect = false }) { BaseAddress = BaseUrl };
             _client.DefaultRequestHeaders.Add("Accept-Language", language);
+            _client.DefaultRequestHeaders.Add("Accept-Encoding", "gzip");
         }
 
         /// <summary>

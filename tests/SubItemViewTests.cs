@@ -36,6 +36,7 @@ namespace SelraNia.Web.Views.Rich.Tests {
             Assert.Equal(DefaultHeaders, Site.Headers(html));
             Assert.Contains("<img src=\"Images/StatusIcons/InProcess.gif\" style=\"height:16px;width:16px;\" /></td><td><span>In process</span>", html);
             Assert.Matches("<a href=\"../Web/ViewItem.aspx\\?D=2&amp;CS=[0-9A-F]{32}\" name=\"subItemUrl2\" target=\"_top\">Budget review</a>", html);
+            Assert.Contains("href=\"../Web/ViewItem.aspx?RedirectUrl=List.aspx%3fp%3d2&amp;D=2&amp;", Get("SubItemView.aspx?DocID=1&UserID=1&RedirectUrl=List.aspx%3Fp%3D2"));
             Assert.Contains("SetResolution('treeListSubItems',false); showPreview('1');", html);
             Assert.Contains("popupFieldChooser.SetContentUrl(&#39;FieldChooser.aspx?UserID=1&amp;DocID=1&#39;); popupFieldChooser.RefreshContentUrl(); popupFieldChooser.Show();", html);
             Assert.Contains("<a id=\"hlSwitchToFlat\" href=\"SubItemView.aspx?DocID=1&amp;UserID=1&amp;flat=1\">Flat list</a>", html);

@@ -18,4 +18,4 @@ INSERT INTO document_fields (document_id, name, value) VALUES
 
 INSERT INTO attachments (id, document_id, column_name, note, file_name, type, file_extension) VALUES
 (1, 1, 'Report', 'Final version', 'report.pdf', 'File', 'pdf'),
-(2, 1, 'Reference', 'Guidelines', 'www.example.com/guidelines', 'Link', NULL);
+(2, 1, 'Reference', 'Guidelines <draft> & notes', 'www.example.com/guidelines', 'Link', NULL);

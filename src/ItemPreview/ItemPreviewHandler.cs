@@ -91,7 +91,7 @@ namespace SelraNia.Web.Views.Rich.ItemPreview {
             {
                 string message = string.Format("Failed to build preview for URL '{0}'.", context.Request.RawUrl);
                 Log.GetLog().Error(message, exception);
-                result = exception.Message;
+                result = HttpUtility.HtmlEncode(exception.Message);
             }
 
             context.Response.Write(result);

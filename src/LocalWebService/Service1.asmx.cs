@@ -46,10 +46,17 @@ namespace SelraNia.Web.Views.Rich.LocalWebService {
             int intpos = retHTML.IndexOf(strurl);
             while (intpos > -1) {
                 int intend = retHTML.IndexOf("\"", intpos);
+                if (intend == -1)
+                    break;
                 // Strip out url and build link
                 string strlink = retHTML.Substring(intpos, intend - intpos);
                 int intstart = intlen;
                 int intend2 = strlink.IndexOf('/', intlen) + 1;
+                if (intend2 == 0) {
+                    // No second segment: leave the link as it is
+                    intpos = retHTML.IndexOf(strurl, intpos + intlen);
+                    continue;
+                }
                 string strvar1 = strlink.Substring(intstart, intend2 - 1 - intstart);
                 long lngID;
                 long.TryParse(strvar1, out lngID);
@@ -62,7 +69,7 @@ namespace SelraNia.Web.Views.Rich.LocalWebService {
                     newVariables.Add("D", lngAtt.ToString());
                     string element;
                     if (!string.IsNullOrEmpty(redirectUrl))
-                        element = string.Format("../Web/ViewItem.aspx?RedirectUrl={0}&{1}\" target=\"_top", redirectUrl, Checksum.Encode(newVariables));
+                        element = string.Format("../Web/ViewItem.aspx?RedirectUrl={0}&{1}\" target=\"_top", HttpUtility.UrlEncode(redirectUrl), Checksum.Encode(newVariables));
                     else
                         element = string.Format("../Web/ViewItem.aspx?{0}\" target=\"_top", Checksum.Encode(newVariables));
 

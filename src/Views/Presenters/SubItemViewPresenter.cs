@@ -4,6 +4,7 @@ namespace SelraNia.Web.Views.Presenters {
     using System.Collections.Generic;
     using System.Data;
     using System.Linq;
+    using System.Web;
     using System.Web.UI.WebControls;
 
     using SelraNia.Common.DataAccess;
@@ -69,7 +70,7 @@ namespace SelraNia.Web.Views.Presenters {
             if (string.IsNullOrEmpty(_view.RedirectUrl))
                 return ViewItemUrl + query;
 
-            return ViewItemUrl + "RedirectUrl=" + _view.RedirectUrl + "&" + query;
+            return ViewItemUrl + "RedirectUrl=" + HttpUtility.UrlEncode(_view.RedirectUrl) + "&" + query;
         }
 
         /// <summary>
