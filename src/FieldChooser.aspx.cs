@@ -135,12 +135,12 @@ namespace SelraNia.Web.Views.Rich
 
 		public void SaveSelectedColumns(List<SelectedField> columns)
 		{
-			if (Request.Cookies.Get("SelectedColumns") != null)
+			if (Request.Cookies.Get(SettingsHelper.SelectedColumnsCookieName) != null)
 			{
-				Request.Cookies.Remove("SelectedColumns");
+				Request.Cookies.Remove(SettingsHelper.SelectedColumnsCookieName);
 			}
 			
-			HttpCookie cookie = new HttpCookie("SelectedColumns");
+			HttpCookie cookie = new HttpCookie(SettingsHelper.SelectedColumnsCookieName);
 			cookie.Expires = DateTime.Now.AddYears(50);
             cookie.Value = ObjectSerializer.SerializeObjectToString(columns);
 			Response.Cookies.Add(cookie);
